@@ -1,0 +1,42 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class Throw4 : MonoBehaviour {
+	
+	public Rigidbody pelotica;
+	public bool inicio;
+	public bool suelta;
+
+	public Throw4() {	
+	}
+
+	// Use this for initialization
+	public virtual void Start () {
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+	
+	}
+	
+	// Update is called once per frame
+	public virtual void FixedUpdate () {
+		if (inicio && suelta) {
+			inicio=false;
+			pelotica.AddForce(0.001f,0,0);
+			
+		}
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		
+		if (other!=null) {
+			pelotica=other.rigidbody;
+			}
+		
+	}
+	
+	public virtual void Main() {
+	}
+}

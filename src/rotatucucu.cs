@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class rotatucucu : MonoBehaviour {
+		
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	transform.Rotate(Vector3.up * Time.deltaTime*50, Space.Self);
+	}
+}
