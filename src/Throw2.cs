@@ -39,6 +39,8 @@ public class Throw2 : MonoBehaviour {
 		
 		if (other!=null) {
 			pelotica=other.rigidbody;
+			inicio=true;
+			target.inicio=true;
 			}
 		
 	}
@@ -47,6 +49,8 @@ public class Throw2 : MonoBehaviour {
 		
 		if (other!=null) {
 			pelotica=other.rigidbody;
+			inicio=true;
+			target.inicio=true;
 			}
 		
 	}

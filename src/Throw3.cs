@@ -35,6 +35,7 @@ public class Throw3 : MonoBehaviour {
 		
 		if (other!=null) {
 			pelotica=other.rigidbody;
+			inicio=true;
 			}
 		
 	}

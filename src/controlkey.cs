@@ -199,6 +199,7 @@ public class controlkey : MonoBehaviour
         if (this.score > this.hscore)
         {
             this.hscore = this.score;
+            PlayerPrefs.SetInt("LVL1HS", (int) this.hscore);
         }
         this.plano = GameObject.Find("plan1");
         if (this.plano.renderer.sharedMaterial != this.rojo)
@@ -232,6 +233,7 @@ public class controlkey : MonoBehaviour
         if (this.hscore < this.sscor)
         {
             this.hscore = this.sscor;
+            PlayerPrefs.SetInt("LVL1HS", (int) this.hscore);
         }
     }
 
@@ -290,6 +292,21 @@ public class controlkey : MonoBehaviour
         if (!string.IsNullOrEmpty(hs_post.error))
         {
             print("There was an error posting the high score: " + hs_post.error);
+        }
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        UnityEngine.Object.Destroy(other.gameObject);
+        this.balls -= 1;
+        if (this.balls > 0)
+        {
+            UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
+        }
+        else
+        {
+            Time.timeScale = 0f;
+            this.opts = 2;
         }
     }
 

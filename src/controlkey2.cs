@@ -174,7 +174,7 @@ public class controlkey2 : MonoBehaviour
         this.cam.tipo = (short) this.camarica;
         this.sonido = PlayerPrefs.GetFloat("Sound", 1);
         AudioListener.volume = this.sonido;
-        this.hscore = PlayerPrefs.GetInt("LVL1HS", 0);
+        this.hscore = PlayerPrefs.GetInt("LVL2HS", 0);
         this.namer = PlayerPrefs.GetString("NAMER", "Anonymous");
         this.opts = 0;
         Input.multiTouchEnabled = true;
@@ -202,6 +202,7 @@ public class controlkey2 : MonoBehaviour
         if (this.score > this.hscore)
         {
             this.hscore = this.score;
+            PlayerPrefs.SetInt("LVL2HS", (int) this.hscore);
         }
         this.plano = GameObject.Find("plan1");
         if (this.plano.renderer.sharedMaterial != this.rojo)
@@ -235,6 +236,7 @@ public class controlkey2 : MonoBehaviour
         if (this.hscore < this.sscor)
         {
             this.hscore = this.sscor;
+            PlayerPrefs.SetInt("LVL2HS", (int) this.hscore);
         }
     }
 
@@ -292,6 +294,21 @@ public class controlkey2 : MonoBehaviour
         if (!string.IsNullOrEmpty(hs_post.error))
         {
             print("There was an error posting the high score: " + hs_post.error);
+        }
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        UnityEngine.Object.Destroy(other.gameObject);
+        this.balls -= 1;
+        if (this.balls > 0)
+        {
+            UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
+        }
+        else
+        {
+            Time.timeScale = 0f;
+            this.opts = 2;
         }
     }
 

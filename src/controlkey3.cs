@@ -172,7 +172,7 @@ public class controlkey3 : MonoBehaviour
         this.cam.tipo = (short) this.camarica;
         this.sonido = PlayerPrefs.GetFloat("Sound", 1);
         AudioListener.volume = this.sonido;
-        this.hscore = PlayerPrefs.GetInt("LVL1HS", 0);
+        this.hscore = PlayerPrefs.GetInt("LVL3HS", 0);
         this.namer = PlayerPrefs.GetString("NAMER", "Anonymous");
         this.opts = 0;
         Input.multiTouchEnabled = true;
@@ -295,10 +295,25 @@ public class controlkey3 : MonoBehaviour
             print("There was an error posting the high score: " + hs_post.error);
         }
     }
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        UnityEngine.Object.Destroy(other.gameObject);
+        this.balls -= 1;
+        if (this.balls > 0)
+        {
+            UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
+        }
+        else
+        {
+            Time.timeScale = 0f;
+            this.opts = 2;
+        }
+    }
+
     public virtual void restart()
     {
         this.ue = true;
-        this.plano = GameObject.Find("PelotaLvl1(Clone)");
+        this.plano = GameObject.Find("PelotaLvl3(Clone)");
         if (this.plano != null)
         {
             UnityEngine.Object.Destroy(this.plano.gameObject);

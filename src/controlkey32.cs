@@ -3,7 +3,7 @@ using System.Collections;
 using Random = UnityEngine.Random;
 using System;
 [Serializable]
-public class controlkey3 : MonoBehaviour
+public class controlkey32 : MonoBehaviour
 {
 	private String secretKey = "YOUR_SECRET_KEY"; // Edit this value and make sure it's the same as the one stored on the server
 
@@ -24,7 +24,7 @@ public class controlkey3 : MonoBehaviour
 	public Transform ori3;
 	public GameObject pelota;
 	public GameObject plano;
-	public Camcorder3 cam;
+	public CamcorderLvl1 cam;
 	public float sonido;
 	public int camarica;
 	public int anch;
@@ -292,6 +292,17 @@ public class controlkey3 : MonoBehaviour
   		}
   	}
 	
+	
+	void OnTriggerEnter(Collider other){
+		Destroy(other.gameObject);
+		balls-=1;
+		if (balls>0)
+			Instantiate (pelota, ori3.position,Quaternion.identity);
+		else {
+			Time.timeScale=0f;
+			opts=2;
+		}
+	}
 	
 	void restart(){
 		ue=true;
