@@ -86,6 +86,8 @@ public static class Scenes
         control.luco.verde = verde;
         Target("bumper", 2, -4);
         control.cam = Obj("camera", 0, 5, 10).AddComponent<CamcorderLvl1>();
+        control.cam.gameObject.tag = "MainCamera";
+        control.cam.gameObject.AddComponent<Camera>();
         control.cam.airHockeyPlayer = control.pelota;
         TakeIteasy slowdown = Sound(Obj("slowdown", -2, 0, -10), "s1").AddComponent<TakeIteasy>();
         slowdown.s1 = Clip("s1");

@@ -53,7 +53,7 @@ namespace UnityEngine
                 foreach (GameObject gameObject in GameObject.scene)
                     if (gameObject.rigidbody is Rigidbody body)
                         gameObject.transform.position += body.velocity * Time.deltaTime;
-                foreach (var (target, message, argument) in physics.ToList())
+                foreach (var (target, message, argument) in physics)
                     if (!target.destroyed)
                         foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().ToList())
                             Call(script, message, argument);
