@@ -88,7 +88,6 @@ public static class Scenes
         control.cam = Obj("camera", 0, 5, 10).AddComponent<CamcorderLvl1>();
         control.cam.gameObject.tag = "MainCamera";
         control.cam.gameObject.AddComponent<Camera>();
-        control.cam.airHockeyPlayer = control.pelota;
         TakeIteasy slowdown = Sound(Obj("slowdown", -2, 0, -10), "s1").AddComponent<TakeIteasy>();
         slowdown.s1 = Clip("s1");
         slowdown.s2 = Clip("s2");

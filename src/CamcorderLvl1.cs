@@ -6,10 +6,12 @@ public class CamcorderLvl1 : Camcorder
 {
     // Variables
     public short tipo;
+    public string pelota = "PelotaLvl1(Clone)";
 
     // Methods
     public override void LateUpdate()
     {
+        this.airHockeyPlayer = GameObject.Find(this.pelota);
         if (this.tipo == 0)
         {
             base.LateUpdate();

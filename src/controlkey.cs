@@ -299,11 +299,8 @@ public class controlkey : MonoBehaviour
     {
         UnityEngine.Object.Destroy(other.gameObject);
         this.balls -= 1;
-        if (this.balls > 0)
-        {
-            UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
-        }
-        else
+        UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
+        if (this.balls <= 0)
         {
             Time.timeScale = 0f;
             this.opts = 2;

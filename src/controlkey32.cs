@@ -296,9 +296,8 @@ public class controlkey32 : MonoBehaviour
 	void OnTriggerEnter(Collider other){
 		Destroy(other.gameObject);
 		balls-=1;
-		if (balls>0)
-			Instantiate (pelota, ori3.position,Quaternion.identity);
-		else {
+		Instantiate (pelota, ori3.position,Quaternion.identity);
+		if (balls<=0) {
 			Time.timeScale=0f;
 			opts=2;
 		}

@@ -98,22 +98,23 @@ public class Level1Tests : Play
     }
 
     [Fact]
-    public void CameraModesStandWhereTheyFollowTheBall()
+    public void CameraModesFollowTheBallOnTheTableAndTheNextAfterADrain()
     {
-        CamcorderLvl1 cam = null;
-        PlayerLoop.Load("camera", () =>
-        {
-            cam = Obj("camera").AddComponent<CamcorderLvl1>();
-            cam.airHockeyPlayer = Obj("ball", 2, 1, 3);
-        });
-        Vector3[] expected = { new Vector3(2, 6, 13), new Vector3(7, 11, 23), new Vector3(2, 11, 23), new Vector3(7, 7, 7) };
+        controlkey control = Table();
+        Do("enter lane", "touch 300 300", "step 3", "lift");
+        Transform ball = GameObject.Find("PelotaLvl1(Clone)").transform, cam = control.cam.transform;
+        Assert.NotEqual(control.ori.position, ball.position);
         for (short tipo = 0; tipo < 4; tipo++)
         {
-            cam.tipo = tipo;
-            cam.transform.position = new Vector3(7, 7, 7);
+            control.cam.tipo = tipo;
+            cam.position = new Vector3(7, 7, 7);
             Do("step");
-            Assert.Equal(expected[tipo], cam.transform.position);
+            Vector3[] expected = { ball.position + new Vector3(0, 5, 10), new Vector3(7, ball.position.y + 10, ball.position.z + 20), ball.position + new Vector3(0, 10, 20), new Vector3(7, 7, 7) };
+            Assert.Equal(expected[tipo], cam.position);
         }
+        control.cam.tipo = 0;
+        Do("enter tabla", "step");
+        Assert.Equal(control.ori.position + new Vector3(0, 5, 10), cam.position);
     }
 
     [Fact]
@@ -130,7 +131,7 @@ public class Level1Tests : Play
     }
 
     [Fact]
-    public void EachDrainTakesABallAndTheFifthEndsTheGame()
+    public void EachDrainTakesABallAndTheFifthEndsTheGameWithTheNextWaiting()
     {
         controlkey control = Table();
         Do("hit bumper");
@@ -141,11 +142,23 @@ public class Level1Tests : Play
             Assert.Equal(balls, control.balls);
         }
         Do("enter tabla");
-        Assert.Empty(All("PelotaLvl1(Clone)"));
+        Assert.Single(All("PelotaLvl1(Clone)"));
         Assert.True(Time.timeScale == 0 && Drawn("Box", "Game Over") && Drawn("Label", "500"));
         Do("click Restart", "step");
         Assert.Equal((1.2f, 5), (Time.timeScale, Find<controlkey>("tabla").balls));
         Assert.Single(All("PelotaLvl1(Clone)"));
+    }
+
+    [Fact]
+    public void TheCheatNameGivesFiftyBallsAndTheWaitingBallPlaysOn()
+    {
+        controlkey control = Table();
+        Do("enter tabla", "enter tabla", "enter tabla", "enter tabla", "enter tabla");
+        Do("click Upload Score", "type amacheater", "click Name", "click Resume");
+        Assert.Equal((50, 1.2f), (control.balls, Time.timeScale));
+        Rigidbody ball = Assert.Single(All("PelotaLvl1(Clone)")).rigidbody;
+        Do("enter lane", "touch 300 300", "step 3", "lift");
+        Assert.True(ball.velocity.z < 0);
     }
 
     [Fact]

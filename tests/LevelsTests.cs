@@ -30,6 +30,7 @@ public class LevelsTests : Play
             control.rT = Obj("rT").AddComponent<Rigidbody>();
             control.rT2 = Obj("rT2").AddComponent<Rigidbody>();
             control.cam = Obj("camera").AddComponent<CamcorderLvl1>();
+            control.cam.pelota = "PelotaLvl3(Clone)";
             control.ori3 = Obj("ori3").transform;
             control.pelota = Ball("PelotaLvl3");
             control.target = Sound(Obj("throw3"), "lanza3").AddComponent<Throw3>();
@@ -66,16 +67,16 @@ public class LevelsTests : Play
     }
 
     [Fact]
-    public void FiveDrainsEndTheGameOnEveryTable()
+    public void FiveDrainsEndTheGameWithTheBallWaitingOnEveryTable()
     {
         foreach (var (table, name) in new (System.Func<MonoBehaviour>, string)[] { (Level2, "tabla"), (Level3, "Perfil"), (Level32, "tabla32") })
         {
             Time.timeScale = 1.2f;
             table();
             Do(Enumerable.Repeat("enter " + name, 4).ToArray());
-            Assert.Single(GameObject.scene, g => g.name.EndsWith("(Clone)"));
             Do("enter " + name);
             Assert.True(Time.timeScale == 0 && Drawn("Box", "Game Over"));
+            Assert.Single(GameObject.scene, g => g.name.EndsWith("(Clone)"));
         }
     }
 
@@ -83,7 +84,7 @@ public class LevelsTests : Play
     public void Throw2LaunchesTheBallInItsLaneOnATouch()
     {
         controlkey2 control = Level2();
-        Rigidbody ball = GameObject.Find("PelotaLvl2(Clone)").rigidbody;
+        Rigidbody ball = GameObject.Find("PelotaLvl1(Clone)").rigidbody;
         Do("enter launcher", "stay launcher 5");
         Assert.Equal(new Vector3(), ball.velocity);
         Do("touch 300 300", "stay launcher", "lift");
@@ -112,7 +113,7 @@ public class LevelsTests : Play
     public void HolesOfLevels2And3ScoreLightAndArmTheirLauncher()
     {
         controlkey2 level2 = Level2();
-        Hold("hole2", "PelotaLvl2(Clone)");
+        Hold("hole2", "PelotaLvl1(Clone)");
         Assert.Equal(25L, level2.score);
         Assert.True(Find<Renderer>("TIm").material == verde && Find<Throw3>("throw3").inicio);
         controlkey3 level3 = Level3();

@@ -56,7 +56,7 @@ public abstract class Play
             control.lT = Obj("lT").AddComponent<Rigidbody>();
             control.rT = Obj("rT").AddComponent<Rigidbody>();
             control.ori = Obj("ori", 9, 0, 8).transform;
-            control.pelota = Ball("PelotaLvl2");
+            control.pelota = Ball("PelotaLvl1"); // the ball that controlkey2.restart() and the camera look for
             control.pelota.AddComponent<Pelotaquieta2>();
             control.cam = Obj("camera").AddComponent<CamcorderLvl1>();
             control.target = Sound(Obj("launcher"), "lanza").AddComponent<Throw2>();
@@ -100,6 +100,7 @@ public abstract class Play
             control.pelota = Ball("PelotaLvl3");
             control.pelota.AddComponent<Pelotaquieta>();
             control.cam = Obj("camera").AddComponent<CamcorderLvl1>();
+            control.cam.pelota = "PelotaLvl3(Clone)";
             GameObject lane = Obj("lane");
             control.target = lane.AddComponent<Throw>();
             lane.AddComponent<Inicio>().target = control.target;
