@@ -11,7 +11,10 @@ public class CamcorderLvl1 : Camcorder
     // Methods
     public override void LateUpdate()
     {
-        this.airHockeyPlayer = GameObject.Find(this.pelota);
+        if (this.airHockeyPlayer == null)
+        {
+            this.airHockeyPlayer = GameObject.Find(this.pelota);
+        }
         if (this.tipo == 0)
         {
             base.LateUpdate();
