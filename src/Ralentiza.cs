@@ -66,8 +66,8 @@ public class Ralentiza : MonoBehaviour {
 					}
 					
 					Destroy(other.gameObject);
-					Instantiate (pelota,ori.position,Quaternion.identity);
-					scrip.pelotica=pelota.rigidbody;
+					GameObject nueva=(GameObject)Instantiate (pelota,ori.position,Quaternion.identity);
+					scrip.pelotica=nueva.rigidbody;
 					scrip.inicio=true;
 					
 					

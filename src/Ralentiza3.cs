@@ -53,8 +53,8 @@ public class Ralentiza3 : MonoBehaviour {
 					plano.renderer.material=verde;
 					
 					Destroy(other.gameObject);
-					Instantiate (pelota,ori.position,Quaternion.identity);
-					scrip.pelotica=pelota.rigidbody;
+					GameObject nueva=(GameObject)Instantiate (pelota,ori.position,Quaternion.identity);
+					scrip.pelotica=nueva.rigidbody;
 					scrip.inicio=true;
 				}
 			}

@@ -234,6 +234,7 @@ public class controlkey3 : MonoBehaviour
         if (this.hscore < this.sscor)
         {
             this.hscore = this.sscor;
+            PlayerPrefs.SetInt("LVL3HS", (int) this.hscore);
         }
     }
 

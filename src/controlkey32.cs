@@ -195,11 +195,15 @@ public class controlkey32 : MonoBehaviour
 		if(sscor<score*50)
 			sscor+=5; 
 		
-		if (score>hscore)
+		if (score>hscore){
 			hscore=score;
+			PlayerPrefs.SetInt("LVL3HS",(int)hscore);
+		}
 	
-		if(hscore<sscor)
+		if(hscore<sscor){
 			hscore=sscor;		
+			PlayerPrefs.SetInt("LVL3HS",(int)hscore);
+		}
 	
 	}
 	

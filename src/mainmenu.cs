@@ -52,7 +52,7 @@ public class mainmenu : MonoBehaviour {
 	
 	void Start () {
 		go=0;
-		sonido=PlayerPrefs.GetFloat("Sound");
+		sonido=PlayerPrefs.GetFloat("Sound",1.0f);
 		namer=PlayerPrefs.GetString("NAMER","Anonymous");
 		Time.timeScale=1.2f;
 		p1=PlayerPrefs.GetInt("LVL1HS");

@@ -22,7 +22,9 @@ public class Level1Tests : Play
         Assert.Equal((0, false), (Application.loadedLevel, PlayerLoop.quit));
         Do("tap quit");
         Assert.True(PlayerLoop.quit);
-        Do("tap rueda", "tap rueda", "slide 0.5", "type Ana", "click Back");
+        Do("tap rueda", "tap rueda");
+        Assert.True(Drawn("HorizontalSlider", "1"));
+        Do("slide 0.5", "type Ana", "click Back");
         Assert.Equal((0.5f, "Ana"), (PlayerPrefs.GetFloat("Sound"), PlayerPrefs.GetString("NAMER")));
         Do("tap plano");
         Assert.Equal(2, Application.loadedLevel);
@@ -85,6 +87,8 @@ public class Level1Tests : Play
         GameObject ball = Assert.Single(All("PelotaLvl1(Clone)"));
         Assert.NotSame(first, ball);
         Assert.Equal(control.ori.position, ball.transform.position);
+        Do("touch 300 300", "lift");
+        Assert.True(ball.rigidbody.velocity.z < 0);
     }
 
     [Fact]

@@ -13,6 +13,8 @@ public class LevelsTests : Play
         PlayerPrefs.SetInt("LVL3HS", 777);
         controlkey3 control = Level3();
         Assert.Equal(777L, control.hscore);
+        Do("hit bumper3", "step 400");
+        Assert.Equal((int)control.score * 50, PlayerPrefs.GetInt("LVL3HS"));
         Do("click Options", "click Restart", "step");
         Assert.Single(All("PelotaLvl3(Clone)"));
     }
@@ -54,6 +56,8 @@ public class LevelsTests : Play
         Do("step");
         Assert.Equal(10L, control.score);
         Assert.All(planes, p => Assert.False(p.active));
+        Do("step 100");
+        Assert.Equal(500, PlayerPrefs.GetInt("LVL3HS"));
     }
 
     [Fact]
@@ -116,10 +120,12 @@ public class LevelsTests : Play
         Hold("hole2", "PelotaLvl1(Clone)");
         Assert.Equal(25L, level2.score);
         Assert.True(Find<Renderer>("TIm").material == verde && Find<Throw3>("throw3").inicio);
+        Assert.Same(GameObject.Find("PelotaLvl1(Clone)").rigidbody, Find<Throw3>("throw3").pelotica);
         controlkey3 level3 = Level3();
         Hold("hole3", "PelotaLvl3(Clone)");
         Assert.Equal(25L, level3.score);
         Assert.True(Find<Renderer>("OverTime").material == verde && Find<Throw4>("throw4").inicio);
+        Assert.Same(GameObject.Find("PelotaLvl3(Clone)").rigidbody, Find<Throw4>("throw4").pelotica);
     }
 
     static void Hold(string hole, string ball)
