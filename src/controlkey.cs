@@ -55,7 +55,7 @@ public class controlkey : MonoBehaviour
         GUIStyle style = new GUIStyle();
         if (this.opts == 0)
         {
-            GUI.Box(new Rect(10f, 10f, (float) (this.anch - 20), 35f), string.Empty);
+            GUI.Box(new Rect(10f, 10f, this.anch - 20, 35f), string.Empty);
             GUI.Button(new Rect(15f, 15f, 50f, 25f), "Score");
             GUI.Label(new Rect(70f, 15f, 50f, 25f), this.sscor.ToString());
             GUI.Button(new Rect(180f, 15f, 50f, 25f), "Balls");
@@ -69,35 +69,35 @@ public class controlkey : MonoBehaviour
         }
         if (this.opts == 1)
         {
-            GUI.Box(new Rect(10f, (float) ((this.alt / 2) - 100), (float) (this.anch - 20), 260f), "Options");
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 65), 80f, 25f), "Resume"))
+            GUI.Box(new Rect(10f, (this.alt / 2) - 100, this.anch - 20, 260f), "Options");
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) - 65, 80f, 25f), "Resume"))
             {
                 Time.timeScale = 1.2f;
                 this.opts = 0;
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 25), 80f, 25f), "Restart"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) - 25, 80f, 25f), "Restart"))
             {
                 this.restart();
                 Time.timeScale = 1.2f;
                 this.opts = 0;
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 15), 80f, 25f), "Main Menu"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 15, 80f, 25f), "Main Menu"))
             {
                 Application.LoadLevel(1);
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 60), (float) ((this.alt / 2) + 55), 120f, 25f), "Sound&Camera"))
+            if (GUI.Button(new Rect((this.anch / 2) - 60, (this.alt / 2) + 55, 120f, 25f), "Sound&Camera"))
             {
                 this.opts = 4;
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 95), 80f, 25f), "Quit"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 95, 80f, 25f), "Quit"))
             {
                 Application.Quit();
             }
         }
         if (this.opts == 2)
         {
-            GUI.Box(new Rect(10f, (float) ((this.alt / 2) - 100), (float) (this.anch - 20), 200f), "Game Over");
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 5), 80f, 25f), "Restart"))
+            GUI.Box(new Rect(10f, (this.alt / 2) - 100, this.anch - 20, 200f), "Game Over");
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 5, 80f, 25f), "Restart"))
             {
                 Application.LoadLevel(Application.loadedLevelName);
                 this.restart();
@@ -106,54 +106,54 @@ public class controlkey : MonoBehaviour
             }
             style.fontSize = 30;
             style.normal.textColor = Color.magenta;
-            GUI.Label(new Rect((float) ((this.anch / 2) - 50), (float) ((this.alt / 2) - 75), 150f, 35f), (this.score * 50).ToString(), style);
+            GUI.Label(new Rect((this.anch / 2) - 50, (this.alt / 2) - 75, 150f, 35f), (this.score * 50).ToString(), style);
             if (this.ue == true)
             {
-                if (GUI.Button(new Rect((float) ((this.anch / 2) - 50), (float) ((this.alt / 2) - 25), 100f, 25f), "Upload Score"))
+                if (GUI.Button(new Rect((this.anch / 2) - 50, (this.alt / 2) - 25, 100f, 25f), "Upload Score"))
                 {
                     PlayerPrefs.SetString("NAMER", this.namer);
                     this.opts = 3;
                     this.ue = false;
                 }
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 50), (float) ((this.alt / 2) + 35), 100f, 25f), "Scoreboard"))
+            if (GUI.Button(new Rect((this.anch / 2) - 50, (this.alt / 2) + 35, 100f, 25f), "Scoreboard"))
             {
                 Application.OpenURL("http://scores.example/Pinball/hs.php");
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 65), 80f, 25f), "Main Menu"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 65, 80f, 25f), "Main Menu"))
             {
                 Application.LoadLevel(0);
             }
         }
         if (this.opts == 3)
         {
-            GUI.Box(new Rect(10f, (float) ((this.alt / 2) - 100), (float) (this.anch - 20), 200f), "Submit High Score");
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 65), 80f, 25f), "Name") && (this.namer == "amacheater"))
+            GUI.Box(new Rect(10f, (this.alt / 2) - 100, this.anch - 20, 200f), "Submit High Score");
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) - 65, 80f, 25f), "Name") && (this.namer == "amacheater"))
             {
                 this.balls = 50;
                 this.opts = 1;
             }
-            this.namer = GUI.TextField(new Rect((float) ((this.anch / 2) - 50), (float) ((this.alt / 2) - 25), 100f, 25f), this.namer, 15);
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 50), (float) ((this.alt / 2) + 15), 100f, 25f), "Submit Score"))
+            this.namer = GUI.TextField(new Rect((this.anch / 2) - 50, (this.alt / 2) - 25, 100f, 25f), this.namer, 15);
+            if (GUI.Button(new Rect((this.anch / 2) - 50, (this.alt / 2) + 15, 100f, 25f), "Submit Score"))
             {
                 base.StartCoroutine(this.postScore(this.namer, (int) (this.score * 50)));
                 PlayerPrefs.SetString("NAMER", this.namer);
                 this.opts = 2;
             }
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 55), 80f, 25f), "Back"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 55, 80f, 25f), "Back"))
             {
                 this.opts = 2;
             }
         }
         if (this.opts == 4)
         {
-            GUI.Box(new Rect(10f, (float) ((this.alt / 2) - 100), (float) (this.anch - 20), 235f), "Sound & Camera");
-            this.camarica = GUI.SelectionGrid(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 10), 80f, 100f), this.camarica, new string[] { "Default", "Far 1 axis", "Far 2 axis", "Lock" }, 1);
-            GUI.Label(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 40), 80f, 25f), "Camera");
-            GUI.Label(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 80), 80f, 25f), "Sound");
-            this.sonido = GUI.HorizontalSlider(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) - 60), 80f, 25f), this.sonido, 0f, 1f);
+            GUI.Box(new Rect(10f, (this.alt / 2) - 100, this.anch - 20, 235f), "Sound & Camera");
+            this.camarica = GUI.SelectionGrid(new Rect((this.anch / 2) - 40, (this.alt / 2) - 10, 80f, 100f), this.camarica, new string[] { "Default", "Far 1 axis", "Far 2 axis", "Lock" }, 1);
+            GUI.Label(new Rect((this.anch / 2) - 40, (this.alt / 2) - 40, 80f, 25f), "Camera");
+            GUI.Label(new Rect((this.anch / 2) - 40, (this.alt / 2) - 80, 80f, 25f), "Sound");
+            this.sonido = GUI.HorizontalSlider(new Rect((this.anch / 2) - 40, (this.alt / 2) - 60, 80f, 25f), this.sonido, 0f, 1f);
             AudioListener.volume = this.sonido;
-            if (GUI.Button(new Rect((float) ((this.anch / 2) - 40), (float) ((this.alt / 2) + 105), 80f, 25f), "Back"))
+            if (GUI.Button(new Rect((this.anch / 2) - 40, (this.alt / 2) + 105, 80f, 25f), "Back"))
             {
                 this.cam.tipo = (short) this.camarica;
                 PlayerPrefs.SetInt("Cam", this.camarica);
@@ -193,7 +193,7 @@ public class controlkey : MonoBehaviour
         }
         if (this.sscor < (this.score * 50))
         {
-            this.sscor += (long) 5;
+            this.sscor += 5;
         }
         if (this.score > this.hscore)
         {
@@ -222,7 +222,7 @@ public class controlkey : MonoBehaviour
                                 this.audio.Play();
                                 this.resetLights();
                                 this.balls = 5;
-                                this.score += (long) 100;
+                                this.score += 100;
                             }
                         }
                     }
@@ -242,7 +242,7 @@ public class controlkey : MonoBehaviour
         this.le = false;
         foreach (Touch touch in Input.touches)
         {
-            if ((((touch.phase == TouchPhase.Began) || (touch.phase == TouchPhase.Moved)) || (touch.phase == TouchPhase.Stationary)) && (((float) (this.alt - touch.position.y)) > 45f))
+            if ((((touch.phase == TouchPhase.Began) || (touch.phase == TouchPhase.Moved)) || (touch.phase == TouchPhase.Stationary)) && ((this.alt - touch.position.y) > 45f))
             {
                 if (!this.pulsao)
                 {
@@ -317,8 +317,8 @@ public class controlkey : MonoBehaviour
         this.resetLights();
         UnityEngine.Object.Instantiate(this.pelota, this.ori.position, Quaternion.identity);
         this.balls = 5;
-        this.score = (long) 0;
-        this.sscor = (long) 0;
+        this.score = 0;
+        this.sscor = 0;
     }
 
     public virtual void resetLights()
