@@ -26,12 +26,9 @@ public class Camcorder : MonoBehaviour
     {
         if ((this.airHockeyPlayer != null) && (Time.timeScale > 0f))
         {
-            float num2 = this.airHockeyPlayer.transform.position.y + this.height;
-            float num3 = this.airHockeyPlayer.transform.position.z + this.distance;
-            
             Vector3 vector = this.airHockeyPlayer.transform.position;
-            vector.y = num2;
-            vector.z = num3;
+            vector.y = vector.y + this.height;
+            vector.z = vector.z + this.distance;
             this.transform.position=vector;
             this.transform.LookAt(this.airHockeyPlayer.transform.position);
             
