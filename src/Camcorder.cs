@@ -34,13 +34,4 @@ public class Camcorder : MonoBehaviour
             
         }
     }
-
-    // Nested Types
-    [Serializable]
-    internal sealed class Light
-    {
-        public Light()
-        {
-        }
-    }
 }
