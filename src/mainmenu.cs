@@ -85,8 +85,8 @@ public class mainmenu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Quaternion intangible = Quaternion.Euler (0, stat, 0);
-  		transform.rotation = Quaternion.Slerp(transform.rotation, intangible, Time.deltaTime);  	
+		Quaternion destino = Quaternion.Euler (0, stat, 0);
+  		transform.rotation = Quaternion.Slerp(transform.rotation, destino, Time.deltaTime);  	
   		
   		foreach (Touch ua in Input.touches) 
 		{
