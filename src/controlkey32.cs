@@ -211,9 +211,9 @@ public class controlkey32 : MonoBehaviour
 	{
 		ri=false;
 		le=false;
-		foreach (Touch ua in Input.touches) 
+		foreach (Touch touch in Input.touches) 
 		{
-			if (( ua.phase==TouchPhase.Began || ua.phase==TouchPhase.Moved || ua.phase== TouchPhase.Stationary ) && alt-ua.position.y>45)
+			if (( touch.phase==TouchPhase.Began || touch.phase==TouchPhase.Moved || touch.phase== TouchPhase.Stationary ) && alt-touch.position.y>45)
 			{
 				if (!pulsao)
 				{
@@ -230,7 +230,7 @@ public class controlkey32 : MonoBehaviour
 			}
 			if (pulsao)
 			{
-				if (ua.position.x>anch/2)
+				if (touch.position.x>anch/2)
 					ri=true;
 				else 
 					le=true;

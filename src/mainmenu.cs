@@ -88,11 +88,11 @@ public class mainmenu : MonoBehaviour {
 		Quaternion destino = Quaternion.Euler (0, stat, 0);
   		transform.rotation = Quaternion.Slerp(transform.rotation, destino, Time.deltaTime);  	
   		
-  		foreach (Touch ua in Input.touches) 
+  		foreach (Touch touch in Input.touches) 
 		{
-			if (ua.phase==TouchPhase.Began)
+			if (touch.phase==TouchPhase.Began)
 			{
-				Ray raycast = Camera.main.ScreenPointToRay (ua.position);
+				Ray raycast = Camera.main.ScreenPointToRay (touch.position);
     			RaycastHit raycastHit;
 				if (Physics.Raycast (raycast, out raycastHit, 200))
 	    		{	
@@ -138,9 +138,9 @@ public class mainmenu : MonoBehaviour {
 		
 		
 		
-			if (ua.phase==TouchPhase.Ended)
+			if (touch.phase==TouchPhase.Ended)
 			{
-				Ray raycast = Camera.main.ScreenPointToRay (ua.position);
+				Ray raycast = Camera.main.ScreenPointToRay (touch.position);
     			RaycastHit raycastHit;
 				if (Physics.Raycast (raycast, out raycastHit, 200))
 	    		{
