@@ -183,7 +183,7 @@ public class controlkey32 : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-		checkShit();
+		checkLights();
 		if(Input.GetKey(KeyCode.Escape))
 			Application.LoadLevel(0);
 		
@@ -268,7 +268,7 @@ public class controlkey32 : MonoBehaviour
 	}
 	
 	
-	void checkShit(){
+	void checkLights(){
 	
 		a=0;
 		plano=GameObject.Find("Plano31");
