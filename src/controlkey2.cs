@@ -329,11 +329,8 @@ public class controlkey2 : MonoBehaviour
         this.muts.resetChirla();
         pader.cnt2=0;
          this.muts2.resetChirla();
-        pader.cnt2=0;
         this.muts3.resetChirla();
-        pader.cnt2=0;
         this.muts4.resetChirla();
-        pader.cnt2=0;
         this.plano = GameObject.Find("plan1");
         this.plano.renderer.material = this.rojo;
         this.plano = GameObject.Find("plan2");
