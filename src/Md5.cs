@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using UnityEngine;
 
-public class Md5 : object
+public class Md5
 {
     // Methods
     public Md5()
