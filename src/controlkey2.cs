@@ -286,7 +286,7 @@ public class controlkey2 : MonoBehaviour
     {
         int pin=1;
         string hash = Md5.Md5Sum((((name + score) + this.secretKey) + pin));
-        string highscore_url = (((((this.addScoreUrl + "namet=" + WWW.EscapeURL(name) + "&score=") + score) + "&hash=") + hash) + "&pin=1");
+        string highscore_url = (((((this.addScoreUrl + "namet=" + WWW.EscapeURL(name) + "&score=") + score) + "&hash=") + hash) + "&pin=" + pin);
 
         WWW hs_post = new WWW(highscore_url);
         yield return hs_post;

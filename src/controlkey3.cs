@@ -285,7 +285,7 @@ public class controlkey3 : MonoBehaviour
     {
         int pin=1;
         string hash = Md5.Md5Sum((((name + score) + this.secretKey) + pin));
-        string highscore_url = (((((this.addScoreUrl + "namet=" + WWW.EscapeURL(name) + "&score=") + score) + "&hash=") + hash) + "&pin=1");
+        string highscore_url = (((((this.addScoreUrl + "namet=" + WWW.EscapeURL(name) + "&score=") + score) + "&hash=") + hash) + "&pin=" + pin);
 
       
         WWW hs_post = new WWW(highscore_url);

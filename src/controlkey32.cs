@@ -256,7 +256,7 @@ public class controlkey32 : MonoBehaviour
     int pin=3;
     string hash = Md5.Md5Sum(name + score + secretKey + pin);
  
-    string highscore_url = addScoreUrl+"namet="+WWW.EscapeURL(name)+"&score="+score+"&hash="+hash+"&pin=3";//3 de las pagina
+    string highscore_url = addScoreUrl+"namet="+WWW.EscapeURL(name)+"&score="+score+"&hash="+hash+"&pin="+pin;//3 de las pagina
     WWW hs_post = new WWW(highscore_url);
     yield return hs_post;
  
